@@ -4,6 +4,7 @@ using UnityEngine;
 
 public class GeoData : MonoBehaviour
 {
+    public string url = "https://geoip-db.com/json/";
 
     // Use this for initialization
     void Awake()
@@ -26,7 +27,7 @@ public class GeoData : MonoBehaviour
     IEnumerator WaitForRequest()
     {
 
-        WWW www = new WWW("https://geoip-db.com/json/");
+        WWW www = new WWW(url);
 
         // Resumes once the request finishes or fails.
         yield return www;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Gun : MonoBehaviour {
+	[HideInInspector]
+	public bool is_attacking;
+}
