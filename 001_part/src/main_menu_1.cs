@@ -277,7 +277,7 @@ public class main_menu_1 : MonoBehaviour {
 
     public void privacy_btn()
     {
-		
+		Application.OpenURL(links.privacy_link);
     }
 
     public void fb_btn()

@@ -11,10 +11,12 @@ public class test : MonoBehaviour {
 	}
 
 	public void onlick_more_games() {
+		Application.OpenURL(links.more_games_link);
 	}
 
 
 
 	public void open_more_games1() {
+		Application.OpenURL(links.more_games_link1);
 	}
 }
