@@ -15,12 +15,13 @@ public static class scenes
         Host.add_scene("1", level);
     }
 
+    // position: in the world, or from the parent when there is one.
     static GameObject make(string name, Transform parent = null, string tag = null, bool active = true, Vector3 position = default)
     {
         GameObject g = new GameObject(name);
         if (tag != null) g.tag = tag;
         g.transform.parent = parent;
-        g.transform.position = position;
+        g.transform.position = parent == null ? position : parent.position + position;
         g.SetActive(active);
         return g;
     }
@@ -137,7 +138,7 @@ public static class scenes
 
         if (level_no > 20) target_mission(level_no, start, spawner);
         // A sentry stands on patrol in level 2, not alerted.
-        if (level_no == 2) soldier("sentry").SendMessage("my_spawn_id", 0);
+        if (level_no == 2) soldier("sentry", new Vector3(0, 0, 35)).SendMessage("my_spawn_id", 0);
 
         make("ingame_music", tag: "ingame_music").AddComponent<AudioSource>().clip = clip("level_music");
         GameObject.Find("ingame_music").AddComponent<ingame_music>().ingame_playing_music = clip("action_music");
@@ -156,22 +157,24 @@ public static class scenes
     // to the waves and level 23 is an escape mission.
     static void target_mission(int level_no, array_start_pos start, enemy_spawner spawner)
     {
-        spawner.number_of_waves[level_no] = 1;
+        spawner.number_of_waves[level_no] = level_no == 22 ? 2 : 1;
         spawner.humvee_prefab = Host.make_prefab(make("humvee"));
         spawner.heli_prefab = Host.make_prefab(make("heli"));
-        if (level_no == 22) { spawner.number_of_humvees[22] = 1; spawner.number_of_helis[22] = 1; }
+        if (level_no == 22) { spawner.number_of_humvees[22] = 2; spawner.number_of_helis[22] = 2; }
         GameObject blood = Host.make_prefab(make("blood"));
-        target_damage target = target_soldier("target", new Vector3(-1, 0, 25), blood);
         if (level_no == 23)
         {
+            // The gentle man comes first among the enemy soldiers once he is in.
             start.is_escape_mission = true;
             start.is_simple_level = false;
-            target_soldier("second_target", new Vector3(6, 0, 28), blood);
             start.gentle_man = target_soldier("gentle_man", new Vector3(-8, 0, 18), blood).gameObject;
             start.gentle_man.AddComponent<gentle_man_walk>().moving_positions = points("gentle_man_point", null, new Vector3(-8, 0, 14), new Vector3(-4, 0, 12)).trasn;
             start.gentle_man.SetActive(false);
+            target_soldier("target", new Vector3(-1, 0, 25), blood);
+            target_soldier("second_target", new Vector3(6, 0, 28), blood);
             return;
         }
+        target_damage target = target_soldier("target", new Vector3(-1, 0, 25), blood);
         target.car = true;
         target_soldier("walking_target", new Vector3(10, 0, 30), blood).gameObject.AddComponent<move_toward>().moving_positions =
             points("walk_point", null, new Vector3(10, 0, 30), new Vector3(10, 0, 45), new Vector3(20, 0, 60)).trasn;
@@ -191,7 +194,7 @@ public static class scenes
         hostage.blood_prefab = hostage.start_blood_prefab = blood;
         hostage.blood_spwan_pos = hostage.start_blood_pos = hostage.transform;
         GameObject route = make("car_route", tag: "carmoverpos", position: new Vector3(-30, 0, 40));
-        points("car_point", route.transform, new Vector3(-30, 0, 40), new Vector3(0, 0, 40), new Vector3(30, 0, 40));
+        points("car_point", route.transform, Vector3.zero, new Vector3(30, 0, 0), new Vector3(60, 0, 0));
         carmover car = add<carmover>("car", tag: "targetcar");
         car.glass = add<Renderer>("glass", car.transform);
         car.glass.material = new Material { name = "glass" };
@@ -212,9 +215,9 @@ public static class scenes
         return damage;
     }
 
-    static GameObject soldier(string name)
+    static GameObject soldier(string name, Vector3 position = default)
     {
-        GameObject s = make(name, tag: "enemy_soldier");
+        GameObject s = make(name, tag: "enemy_soldier", position: position);
         Animator animator = s.AddComponent<Animator>();
         BoxCollider box = s.AddComponent<BoxCollider>();
         box.center = new Vector3(0, 1, 0);

@@ -15,7 +15,7 @@ static class game
         // The preloader's default, for scenes started without it.
         if (!PlayerPrefs.HasKey("sound_value")) PlayerPrefs.SetFloat("sound_value", 0.5f);
         Environment.SetEnvironmentVariable("GEOIP_URL", geoip);
-        UnityEngine.Random.InitState(7);
+        UnityEngine.Random.InitState(2);
         GameManager.level_no = level;
         scenes.add_all();
         Host.load_scene(scene);

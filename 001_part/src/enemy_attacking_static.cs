@@ -33,7 +33,7 @@ public class enemy_attacking_static : MonoBehaviour
     private int max_shooting_allowed = 5;
     void Awake()
     {
-
+        attacking_pos_class = GameObject.FindGameObjectWithTag("env").GetComponent<dest_positions>();
     }
 
     void OnEnable()

@@ -12,6 +12,10 @@ public class enemy_damage_manager : MonoBehaviour {
 		manipulate_health_issues();
 	}
 
+	public void die_with_barrel_explosion() {
+		Destroy(gameObject);
+	}
+
 	public void manipulate_health_issues() {
 		// Zero or negative health destroys the object, so overkill damage also kills.
 		if(total_health<=0)  {

@@ -36,6 +36,7 @@ public class enemy_movement_static : MonoBehaviour
 	
 	void Start()
     {
+		wandering_class_trans = GameObject.FindGameObjectWithTag("env").GetComponent<array_class_of_trans>();
 		if(look_at_player)
         {
             transform.LookAt(GameObject.FindGameObjectWithTag("Player").transform.position);

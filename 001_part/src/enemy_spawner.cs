@@ -83,6 +83,10 @@ public class enemy_spawner : MonoBehaviour
         can_gen_enemies = false;
         start_positions_script = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>();
         max_start_pos = start_positions_script.array_enemy_pos.Length;
+        start_pos_script = start_positions_script.humvee_start_pos;
+        heli_start_pos = start_positions_script.heli_start_pos;
+        max_humvee_start_pos = start_pos_script.trasn.Length;
+        max_heli_start_pos = heli_start_pos.trasn.Length;
         max_waves = number_of_waves[level_no];
         current_wave = 0;
 
@@ -143,7 +147,7 @@ public class enemy_spawner : MonoBehaviour
                 // One soldier spawns per frame. Its spawn id is the start position index, which
                 // picks its patrol route in enemy_movement_static.
                 GameObject enemy_soldier_is = (GameObject)Instantiate(enemy_soldier_prefab, start_positions_script.array_enemy_pos[start_rand].position, Quaternion.identity);
-				enemy_soldier_is.SendMessage("start_shooting",SendMessageOptions.DontRequireReceiver);
+				enemy_soldier_is.SendMessage("start_action",SendMessageOptions.DontRequireReceiver);
                 enemy_soldier_is.SendMessage("my_spawn_id",start_rand);
                 start_rand++;
                 number_to_generate--;

@@ -26,9 +26,20 @@ public class fade_in_out : MonoBehaviour {
 				is_fade_out = false;
 			}
 		}
+		if(is_fade_in) {
+			end_color.a = Mathf.MoveTowards(end_color.a,fade_in_value,0.7f*Time.deltaTime);
+			render_to_fade.material.SetColor("_TintColor",end_color);
+			if(end_color.a<=fade_in_value) {
+				lerper = 0;
+				is_fade_in = false;
+			}
+		}
 	}
 	public void fade_in() {
-
+		is_fade_in = true;
+		fade_in_value = 0;
+		start_color =  render_to_fade.material.GetColor("_TintColor");
+		end_color = start_color;
 	}
 
 	public void fade_out() {

@@ -62,7 +62,7 @@ a.SendMessage("damage_is",50f);
 
 }
 
-a.SendMessage("start_shooting");
+a.SendMessage("start_action");
 
 }
 

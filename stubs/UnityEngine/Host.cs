@@ -295,6 +295,9 @@ namespace UnityEngine
             s.Append(new string(' ', depth * 2) + g.name);
             if (g.tag != "Untagged") s.Append(" [" + g.tag + "]");
             if (g.transform.position != Vector3.zero) s.Append(" " + g.transform.position);
+            if (g.transform.rotation.w < 0.99999f) s.Append(" facing " + g.transform.forward);
+            Material material = g.GetComponent<Renderer>()?.material;
+            if (material != null) s.Append(" material " + material.name + string.Concat(material.colors.Select(c => " " + c.Key + " alpha " + c.Value.a.ToString("0.00"))));
             Animator a = g.GetComponent<Animator>();
             if (a != null && a.state != "") s.Append(" playing " + a.state);
             UI.Text text = g.GetComponent<UI.Text>();
