@@ -51,4 +51,19 @@ public class level_tests
         Assert.False(wave[1] == null);
         Assert.Equal(wave.Length - 1, GameObject.FindGameObjectsWithTag("enemy_soldier").Length);
     }
+
+    [Fact]
+    public void with_no_enemy_of_the_bullet_tag_fire_sends_a_simple_bullet_that_hurts_only_enemy_tagged_objects()
+    {
+        game.start("1");
+        game.type("wait 0.2", "bullet_manager set_enemy_tag sniper_target");
+        GameObject first = GameObject.FindGameObjectsWithTag("enemy_soldier")[0];
+        game.type("aim soldier(Clone)", "click 50 50");
+        Assert.False(golden_effect_controller.is_golden_bullet);
+        game.type("wait 0.5");
+        Assert.Equal(100, first.GetComponent<enemy_damage_manager>().total_health);
+        first.tag = "enemy";
+        game.type("aim soldier(Clone)", "click 50 50", "wait 0.5");
+        Assert.True(first == null);
+    }
 }

@@ -90,6 +90,12 @@ public class target_tests
         Assert.Equal(new Vector3(20, 0, 40), humvees[1].transform.position);
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "heli(Clone)"));
         Assert.Equal(new Vector3(30, 15, 50), GameObject.FindGameObjectsWithTag("Untagged").Last(g => g.name == "heli(Clone)").transform.position);
+        game.kill_wave();
+        game.type("wait 1");
+        Assert.Null(game.find("won_panel"));
+        GameManager.humvee_destroyed = GameManager.heli_destroyed = 2;
+        game.type("wait 1");
+        Assert.NotNull(game.find("won_panel"));
     }
 
     [Fact]
