@@ -78,11 +78,10 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         Dictionary<string, AnimationState> clips = new Dictionary<string, AnimationState>();
-        [NonSerialized] public string playing;
         public void AddClip(AnimationClip clip, string newName) { clips[newName] = new AnimationState { length = clip.length }; }
         public AnimationState this[string name] { get { return clips[name]; } }
-        public void CrossFade(string animation, float fadeLength) { playing = animation; }
-        public void Stop() { playing = null; }
+        public void CrossFade(string animation, float fadeLength) { }
+        public void Stop() { }
     }
 
     public class Collider : Component { }
@@ -103,7 +102,6 @@ namespace UnityEngine
         public Vector3 point;
         public float distance;
         public Collider collider;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics

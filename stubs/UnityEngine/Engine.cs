@@ -57,7 +57,7 @@ namespace UnityEngine
         public static void DeleteAll() { prefs().Clear(); File.Delete(path); }
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
+    public enum RuntimePlatform { Android, IPhonePlayer }
 
     public static class Application
     {
@@ -66,7 +66,7 @@ namespace UnityEngine
         public static void Quit() { Host.say("quit"); Host.quit = true; }
     }
 
-    public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight }
+    public enum ScreenOrientation { LandscapeLeft }
     public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen

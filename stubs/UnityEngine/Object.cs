@@ -21,7 +21,6 @@ namespace UnityEngine
             return (a is null || a.destroyed) && (b is null || b.destroyed);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override string ToString() { return name; }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
@@ -59,7 +58,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return active_self; } }
         public bool activeInHierarchy { get { return active_self && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value)
@@ -191,7 +189,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
         public int GetChildCount() { return children.Count; }
-        public int childCount { get { return children.Count; } }
 
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 target)
