@@ -124,12 +124,12 @@ public class target_tests
         Host.load_scene("spin");
         game.type("wait 1");
         Vector3 turned(string axis) { return Quaternion.Inverse(game.find(axis).transform.rotation) * Vector3.forward; }
-        Assert.True(turned("y").x < -0.5f);
+        Assert.InRange(turned("y").x, -0.02f, -0.01f);
         Assert.InRange(turned("x").y, 0.01f, 0.02f);
         Assert.Equal(Vector3.forward, turned("z"));
         Assert.InRange((game.find("z").transform.rotation * Vector3.up).x, -0.02f, -0.01f);
         Assert.InRange((game.find("-z").transform.rotation * Vector3.up).x, 0.01f, 0.02f);
-        Assert.True(turned("-x").y < -0.5f);
+        Assert.InRange(turned("-x").y, -0.02f, -0.01f);
         Assert.Equal(Quaternion.identity, game.find("Y").transform.rotation);
     }
 }

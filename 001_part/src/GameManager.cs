@@ -117,8 +117,8 @@ public void call_game_end()
 
 is_game_ended_or_not = true;
 
-// The end message is scheduled once, but is_game_status is read 0.4 s later, so a later loss or
-// win call in that window sets the sent result.
+// The end message is scheduled once, but is_game_status is read 0.4 s later, so a later loss in
+// that window sets the sent result. A loss sets is_game_end, so no win follows it.
 if(!game_end_called)
 {
 game_end_called = true;
@@ -138,6 +138,7 @@ this.gameObject.SendMessage("game_is_ended",is_game_status);
 public void player_dead()
 {
 
+is_game_end = true;
 is_game_status = false;
 
 call_game_end();
@@ -154,6 +155,7 @@ return game_end_called;
 public void game_lost_called()
 {
 
+is_game_end = true;
 is_game_status = false;
 
 call_game_end();
@@ -163,6 +165,7 @@ call_game_end();
 public void game_won_called()
 {
 
+if(is_game_end){return;}
 is_game_status = true;
 
 call_game_end();

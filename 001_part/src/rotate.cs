@@ -15,7 +15,7 @@ public class rotate : MonoBehaviour {
 		// The comparisons are exact and case-sensitive; any other value leaves the object
 		// unrotated.
 		if (rotate_along=="y") {
-			transform.Rotate (0, speed , 0);
+			transform.Rotate (0, speed * Time.deltaTime , 0);
 		}
 		else if (rotate_along=="x") {
 			// Scaled by deltaTime, so speed is degrees per second.
@@ -28,7 +28,7 @@ public class rotate : MonoBehaviour {
 			transform.Rotate (0, 0, -speed*Time.deltaTime);
 		}
 		else if (rotate_along=="-x") {
-			transform.Rotate (-speed , 0 , 0);
+			transform.Rotate (-speed * Time.deltaTime , 0 , 0);
 		}
 	}
 }

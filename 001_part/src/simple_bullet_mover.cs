@@ -22,7 +22,7 @@ public class simple_bullet_mover : MonoBehaviour {
 		// Moves 1000 units per scaled second by default; MoveTowards lands exactly on the target,
 		// so the equality test holds.
 		transform.position = Vector3.MoveTowards(transform.position,final_target, speed_of_bullet*Time.deltaTime);
-		if(transform.position == final_target && final_gb!=null) {
+		if(transform.position == final_target) {
 			manipulate_final_effect();
 		}
 	}
@@ -39,8 +39,9 @@ public class simple_bullet_mover : MonoBehaviour {
 	}
 
 	public void manipulate_final_effect() {
-		// Only objects tagged enemy take damage; any other hit just removes the bullet.
-		if(final_gb.tag == "enemy") {
+		// Only objects tagged enemy take damage; any other hit, or a target already gone, just
+		// removes the bullet.
+		if(final_gb!=null && final_gb.tag == "enemy") {
 			bullet_damage_value = bullet_manager.Instance.bullet_damage_capacity;
 			final_gb.SendMessage("damage_is",bullet_damage_value);
 		}
