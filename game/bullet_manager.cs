@@ -8,10 +8,10 @@ public class bullet_manager : Singleton<bullet_manager> {
 	//Mono Singleton Pattern.
 	public static bullet_manager Instance {
 		get {
-			return (bullet_manager)mInstance;
+			return mInstance;
 		}
 		set {
-			mInstance = (bullet_manager)value;
+			mInstance = value;
 		}
 	}
 	

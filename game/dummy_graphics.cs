@@ -33,7 +33,7 @@ public class dummy_graphics : MonoBehaviour {
 		RaycastHit hit;
 		if(Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(screen_width_mid,screen_height_mid,0)), out hit)) {
 			GameObject bullet = bullet_manager.Instance.should_golden_bullet(hit.collider.gameObject) ? golden_bullet : simple_bullet;
-			bullet = (GameObject)Instantiate(bullet, Camera.main.transform.position, Camera.main.transform.rotation);
+			bullet = Instantiate(bullet, Camera.main.transform.position, Camera.main.transform.rotation);
 			bullet.SendMessage("set_final_target", hit.point);
 			bullet.SendMessage("set_final_gb", hit.collider.gameObject);
 		}

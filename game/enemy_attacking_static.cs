@@ -104,7 +104,7 @@ public class enemy_attacking_static : MonoBehaviour
                         transform.LookAt(player_transform.position);
                         if (!golden_effect_controller.is_golden_bullet)
                         {
-                            GameObject obj =  Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity) as GameObject;
+                            GameObject obj =  Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
                             enemy_bullet_mover bullet = obj.GetComponent<enemy_bullet_mover>();
 
                             // Aim is near the camera, not the body. The integer Random.Range gives

@@ -146,7 +146,7 @@ public class enemy_spawner : MonoBehaviour
            {
                 // One soldier spawns per frame. Its spawn id is the start position index, which
                 // picks its patrol route in enemy_movement_static.
-                GameObject enemy_soldier_is = (GameObject)Instantiate(enemy_soldier_prefab, start_positions_script.array_enemy_pos[start_rand].position, Quaternion.identity);
+                GameObject enemy_soldier_is = Instantiate(enemy_soldier_prefab, start_positions_script.array_enemy_pos[start_rand].position, Quaternion.identity);
 				enemy_soldier_is.SendMessage("start_action",SendMessageOptions.DontRequireReceiver);
                 enemy_soldier_is.SendMessage("my_spawn_id",start_rand);
                 start_rand++;
@@ -203,7 +203,7 @@ public class enemy_spawner : MonoBehaviour
     {
         if(humvee_prefab!=null)
         {
-            GameObject humvee_is = (GameObject)Instantiate(humvee_prefab,start_pos_script.trasn[humvee_rand_pos].position, Quaternion.identity);
+            GameObject humvee_is = Instantiate(humvee_prefab,start_pos_script.trasn[humvee_rand_pos].position, Quaternion.identity);
             humvee_is.SendMessage("set_spawn_id", humvee_rand_pos);
             humvee_rand_pos++;
             // Start positions are used in turn, wrapping back to the first.
@@ -219,7 +219,7 @@ public class enemy_spawner : MonoBehaviour
     {
         if (heli_prefab != null)
         {
-            GameObject heli_is = (GameObject)Instantiate(heli_prefab, heli_start_pos.trasn[ran_heli_start_pos].position, Quaternion.identity);
+            GameObject heli_is = Instantiate(heli_prefab, heli_start_pos.trasn[ran_heli_start_pos].position, Quaternion.identity);
             heli_is.SendMessage("my_spawn_id", ran_heli_start_pos);
             ran_heli_start_pos++;
             if (ran_heli_start_pos >= max_heli_start_pos)

@@ -265,9 +265,7 @@ public class main_menu_1 : MonoBehaviour {
 
     public void share_game()
     {
-        Share sc = UnityEngine.Object.FindObjectOfType(typeof(Share)) as Share;
-
-        sc.share_game();
+        FindObjectOfType<Share>().share_game();
     }
 
     public void close_main_menu_pressed()

@@ -22,22 +22,22 @@ namespace UnityEngine
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject clone = Host.clone((original as Component)?.gameObject ?? (GameObject)original);
+            GameObject clone = Host.clone((original as Component)?.gameObject ?? original as GameObject);
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             Host.activate(clone);
-            return original is Component c ? clone.components.First(x => x.GetType() == c.GetType()) : clone;
+            return (T)(original is Component c ? clone.components.First(x => x.GetType() == c.GetType()) : (Object)clone);
         }
 
         public static void Destroy(Object obj, float t = 0) { Host.destroy(obj, t); }
 
         public static void DontDestroyOnLoad(Object obj) { ((obj as Component)?.gameObject ?? (GameObject)obj).kept = true; }
 
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
-            return Host.scene_objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            return Host.scene_objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
         }
     }
 
