@@ -42,13 +42,13 @@ public class GeoData : MonoBehaviour
         {
             string locationData = www.text;
             // Taking index 4 as the country depends on the service's field order after splitting.
-            string[] lines = locationData.Split(new char[] { ',', ':', '"' }, System.StringSplitOptions.RemoveEmptyEntries);
-            Debug.Log(lines[4]);
-            if (lines[4] == "Pakistan")
+            string[] fields = locationData.Split(new char[] { ',', ':', '"' }, System.StringSplitOptions.RemoveEmptyEntries);
+            Debug.Log(fields[4]);
+            if (fields[4] == "Pakistan")
             {
                 Debug.Log("country is Pakistan no developer ad will show");
             }
-            PlayerPrefs.SetString("which_country", lines[4]);
+            PlayerPrefs.SetString("which_country", fields[4]);
         }
     }
 }

@@ -21,7 +21,7 @@ public class enemy_movement_static : MonoBehaviour
 	
 	private string[] states = new string[]{"idle_state","hit_state","first_reaction_state","hit_state_2"};
     private string current_state_name=string.Empty;
-	private bool is_chukanna=false;
+	private bool has_reacted=false;
 
     private int switcher=-1;
     private bool is_hitted = false;
@@ -70,8 +70,8 @@ public class enemy_movement_static : MonoBehaviour
             if (counter >= 5)
             {
                 counter = 0;
-                float dis_v = Vector3.Distance(transform.position, target_transform.position);
-                if (dis_v <= 0.2f)
+                float distance = Vector3.Distance(transform.position, target_transform.position);
+                if (distance <= 0.2f)
                 {
 
                     is_normal_moving = false;
@@ -116,10 +116,10 @@ public class enemy_movement_static : MonoBehaviour
 			}else if(current_state_name==states[1])
             {
 				anim_controller.SetBool("being_hit",false);
-				// is_chukanna lets the reaction animation play only once per enemy.
-				if(!is_chukanna)
+				// has_reacted lets the reaction animation play only once per enemy.
+				if(!has_reacted)
 				{
-					is_chukanna=true;
+					has_reacted=true;
 					anim_controller.SetBool("being_react",true);
 		         // Random.Range with ints excludes the upper bound, so this picks 0, 1 or 2.
 		         // Reaction variant 1 therefore has a 1 in 3 chance.
@@ -246,9 +246,9 @@ public class enemy_movement_static : MonoBehaviour
             if (is_normal_moving)
             {
                 is_normal_moving = false;
-                if (!is_chukanna)
+                if (!has_reacted)
                 {
-                    is_chukanna = true;
+                    has_reacted = true;
                     anim_controller.SetBool("being_react", true);
                     if (Random.Range(0, 3) == 1)
                     {

@@ -124,8 +124,8 @@ public class enemy_spawner : MonoBehaviour
             counter++;
             if(counter>=5)
             {
-                GameObject[] arrayn = GameObject.FindGameObjectsWithTag("enemy_soldier");
-                if(arrayn.Length<=min_enemies)
+                GameObject[] enemy_soldiers = GameObject.FindGameObjectsWithTag("enemy_soldier");
+                if(enemy_soldiers.Length<=min_enemies)
                 {
                     // The upper bound is exclusive, and the clamp keeps every wave at 2 to 10
                     // soldiers. With max_of_wave 12, a roll of 1 becomes 2.

@@ -6,22 +6,22 @@ public class gentle_man_walk : MonoBehaviour {
 	public float speed = 0.5f;
 	[HideInInspector]
 	public bool is_reached;
-	int f = 0;
+	int point_index = 0;
 
 	void Update() {
 		if(is_reached) {
 			return;
 		}
 		float step = speed *  Time.deltaTime;
-		transform.position = Vector3.MoveTowards(transform.position, moving_positions[f].position, step);
-		transform.LookAt(moving_positions[f]);
-		if(Vector3.Distance(transform.position,moving_positions[f].position)<=0.2f) {
+		transform.position = Vector3.MoveTowards(transform.position, moving_positions[point_index].position, step);
+		transform.LookAt(moving_positions[point_index]);
+		if(Vector3.Distance(transform.position,moving_positions[point_index].position)<=0.2f) {
 			// The agent has arrived at the last waypoint.
-			if(f>=moving_positions.Length-1) {
+			if(point_index>=moving_positions.Length-1) {
 				is_reached = true;
 				InGameGUI.agent_arrive_or_not = true;
 			}else {
-				f++;
+				point_index++;
 			}
 		}
 	}

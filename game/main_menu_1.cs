@@ -157,12 +157,12 @@ public class main_menu_1 : MonoBehaviour {
 		Camera.main.SendMessage ("Click");
     }
 
-    public void mission_btn_pressed (int mission_no1)
+    public void mission_btn_pressed (int mission_no_pressed)
 	{
 		
 		// The mission is stored statically so that level_btn_pressed can compute the level offset
 		// from it.
-		mission_no = mission_no1;
+		mission_no = mission_no_pressed;
 
         level_selection_panel.SetActive(true);
 		Camera.main.SendMessage ("Click");

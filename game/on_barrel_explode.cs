@@ -27,25 +27,25 @@ IEnumerator check_and_strike()
 
 yield return null;
 
-GameObject[] objs = GameObject.FindGameObjectsWithTag("enemy_soldier");
+GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy_soldier");
 
-foreach(GameObject a in objs)
+foreach(GameObject enemy in enemies)
 {
 
-if(a!=null)
+if(enemy!=null)
 {
 
-float dist = Vector3.Distance(a.transform.position, this.transform.position);
+float dist = Vector3.Distance(enemy.transform.position, this.transform.position);
 
 // Under 6 units an enemy dies; from 6 to under 15 units (e.g. 10) it takes 50 damage; farther
 // enemies are only alerted.
 if(dist<min_explode_distance)
 {
 
-if(a!=null)
+if(enemy!=null)
 {
 
-a.SendMessage("die_with_barrel_explosion");
+enemy.SendMessage("die_with_barrel_explosion");
 
 }
 
@@ -53,16 +53,16 @@ a.SendMessage("die_with_barrel_explosion");
 else if(dist<max_explode_distance)
 {
 
-if(a!=null)
+if(enemy!=null)
 {
 
-a.SendMessage("damage_is",50f);
+enemy.SendMessage("damage_is",50f);
 
 }
 
 }
 
-a.SendMessage("start_action");
+enemy.SendMessage("start_action");
 
 }
 
