@@ -66,8 +66,6 @@ if(is_game_end){return;}
 // Win conditions are checked only after all waves are completed.
 if(!waves_completed){return;}
 
-if(is_game_end){return;}
-
 // In escape missions the gentle man spawns once, on the second kill.
 if(soldier_killed>=2 && !once && array_start_pos_script.is_escape_mission)
 {
@@ -93,12 +91,7 @@ if(counter>=6)
             if(!InGameGUI.agent_arrive_or_not)
 			{
 
-               if(!array_start_pos_script.is_escape_mission || array_start_pos_script.is_escape_mission)
-               {
-
 			       if(!array_start_pos_script.is_simple_level){return;}
-
-               }
 
 			}
 

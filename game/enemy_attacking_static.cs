@@ -111,7 +111,7 @@ public class enemy_attacking_static : MonoBehaviour
                             // an x offset of -2, -1, 0 or 1. The float range gives a y offset
                             // between -1.5 and 0.5.
                             bullet.target = new Vector3(cam_transform.position.x + Random.Range(-2, 2),
-                                                        (cam_transform.position.y + Random.Range(-(1.5f), 0.5f)),
+                                                        cam_transform.position.y + Random.Range(-1.5f, 0.5f),
                                                         cam_transform.position.z);
 
                             if (GameObject.FindGameObjectWithTag("interactive_sound") != null)

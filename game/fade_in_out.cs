@@ -21,7 +21,7 @@ public class fade_in_out : MonoBehaviour {
 			// Alpha rises at 0.7 per second and stops at 0.5, so the fade lasts about 0.7 seconds.
 			end_color.a = Mathf.MoveTowards(end_color.a,1,0.7f*Time.deltaTime);
 			render_to_fade.material.SetColor("_TintColor",end_color);
-			if(end_color.a>=0.5f) {
+			if(end_color.a>=fade_out_value) {
 				lerper = 0;
 				is_fade_out = false;
 			}
