@@ -140,8 +140,9 @@ public static class scenes
         // A sentry stands on patrol in level 2, not alerted.
         if (level_no == 2) soldier("sentry", new Vector3(0, 0, 35)).SendMessage("my_spawn_id", 0);
 
-        make("ingame_music", tag: "ingame_music").AddComponent<AudioSource>().clip = clip("level_music");
-        GameObject.Find("ingame_music").AddComponent<ingame_music>().ingame_playing_music = clip("action_music");
+        GameObject music = make("ingame_music", tag: "ingame_music");
+        music.AddComponent<AudioSource>().clip = clip("level_music");
+        music.AddComponent<ingame_music>().ingame_playing_music = clip("action_music");
         add<on_barrel_explode>("barrel", position: new Vector3(8, 0, 20)).destroy_prefab = Host.make_prefab(make("explosion"));
         fade_in_out tint = add<fade_in_out>("damage_tint");
         tint.render_to_fade = tint.gameObject.AddComponent<Renderer>();
